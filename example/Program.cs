@@ -101,7 +101,7 @@ namespace Brarenia.ElvaRex.Example
             scene.Box("Ramp", new Vector3(-10, 0, 0), new Vector3(20, 0, 0), new Vector3(4, 1, 8));
             scene.Box("Wall", new Vector3(10, 1.5f, 0), new Vector3(), new Vector3(1, 3, 20));
 
-            BoxCollider portal = scene.Box("Portal", new Vector3(0, 1.5f, 5), new Vector3(), new Vector3(2, 3, 0.5f));
+            BoxCollider portal = scene.Box("Portal", new Vector3(0, 1.5f, 5), new Vector3(0, 30, 0), new Vector3(2, 3, 0.5f));
             portal.isTrigger = true;
             scene.Portal = portal.gameObject.AddComponent<Portal>();
             scene.Portal.RenderingCollider = portal;
