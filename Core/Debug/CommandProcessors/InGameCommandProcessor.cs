@@ -20,7 +20,7 @@ namespace Brarenia.Core.Debug.CommandProcessors
         internal void Process(string command, string[] parameters) => ProcessCommand(command, parameters);
 
         /// <summary>
-        /// Process the incomming command.
+        /// Process the incoming command.
         /// </summary>
         /// <param name="command">Command.</param>
         /// <param name="parameters">Parameters.</param>
