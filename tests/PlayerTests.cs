@@ -39,6 +39,11 @@ namespace Brarenia.ElvaRex.Tests
         [Fact]
         public void ObstaclesAnswerFromTheNearestRayAround()
         {
+            // Asked before the config came: blocked, not a crash.
+            var early = new GameObject("Early");
+            early.SetActive(false);
+            Assert.True(early.AddComponent<Player>().ObstacleInDirection(0, 1));
+
             Program scene = Program.Build();
             // Never sampled counts as blocked.
             Assert.True(scene.Player.ObstacleInDirection(0, 1));

@@ -86,7 +86,7 @@ namespace Brarenia.ElvaRex.Common
                 if (Physics.Raycast(origin, -down, out RaycastHit hit, config.GroundRaycastDistance))
                 {
                     Grounded = true;
-                    UnityEngine.Debug.DrawRay(origin, Body.transform.TransformDirection(-down) * hit.distance, Color.blue);
+                    UnityEngine.Debug.DrawRay(origin, -down * hit.distance, Color.blue);
 
                     // Only the centre ray sets the slope; exact zero is reached because -0.5 + 0.5
                     // is exact in floating point.
@@ -139,6 +139,9 @@ namespace Brarenia.ElvaRex.Common
         /// <returns>True if the player should not move because of the input.</returns>
         public bool ObstacleInDirection(float x, float z)
         {
+            // Until the config is delivered nothing was sampled, so every direction is blocked.
+            if (config == null) return true;
+
             Transform playerTransform = transform;
             Vector3 rotatedDirection = playerTransform.rotation * new Vector3(x, 0, z);
             float angle = Brarenia.Core.Common.Utils.SimplifyAngle(Vector3.SignedAngle(transform.forward, rotatedDirection, playerTransform.up));

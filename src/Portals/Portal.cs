@@ -59,8 +59,8 @@ namespace Brarenia.ElvaRex.Portals
             // exist before any portal is enabled.
             playerCamera = Singleton<Player>.Instance.Head.GetComponent<Camera>();
             // Each portal gets its own material instance, so every render plane can show a
-            // different camera texture.
-            Material = new Material(Shader.Find("Unlit/ScreenCutoutShader"));
+            // different camera texture; it is made once and kept when the portal is enabled again.
+            if (Material == null) Material = new Material(Shader.Find("Unlit/ScreenCutoutShader"));
             RenderPlane.material = Material;
         }
 

@@ -79,9 +79,12 @@ namespace Brarenia.ElvaRex.Portals
         /// </summary>
         public void ReleaseRenderTexture()
         {
-            // Only the GPU memory is released; the previous RenderTexture object is not destroyed
-            // here.
-            if (Camera.targetTexture != null) Camera.targetTexture.Release();
+            // The GPU memory is released and the previous RenderTexture object destroyed.
+            if (Camera.targetTexture != null)
+            {
+                Camera.targetTexture.Release();
+                Destroy(Camera.targetTexture);
+            }
         }
 
         /// <summary>

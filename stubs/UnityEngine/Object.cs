@@ -41,6 +41,11 @@ namespace UnityEngine
             return (T)copy.components[source.components.IndexOf(original)];
         }
 
+        // Nothing native is held here, so there is nothing to free.
+        public static void Destroy(Object obj)
+        {
+        }
+
         // The components of type T on active objects.
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.Objects.Where(made => made.activeSelf).SelectMany(made => made.components).OfType<T>().ToArray();
