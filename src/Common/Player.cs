@@ -64,8 +64,8 @@ namespace Brarenia.ElvaRex.Common
         /// </summary>
         private void CheckGroundAndSlope()
         {
-            Vector3 down = Body.up;
-            Vector3 bodyPosition = Body.transform.position;
+            Vector3 up = Body.up;
+            Vector3 bodyPosition = Body.position;
             Grounded = false;
 
             // A grid of rays with Interval spacing, from -Interval to +Interval on x and z; with
@@ -81,16 +81,14 @@ namespace Brarenia.ElvaRex.Common
                 origin.x += x;
                 origin.z += z;
 
-                // The ray points along minus Body.up, so the variable named down actually holds
-                // the body's up vector.
-                if (Physics.Raycast(origin, -down, out RaycastHit hit, config.GroundRaycastDistance))
+                if (Physics.Raycast(origin, -up, out RaycastHit hit, config.GroundRaycastDistance))
                 {
                     Grounded = true;
-                    UnityEngine.Debug.DrawRay(origin, -down * hit.distance, Color.blue);
+                    UnityEngine.Debug.DrawRay(origin, -up * hit.distance, Color.blue);
 
                     // Only the centre ray sets the slope; exact zero is reached because -0.5 + 0.5
                     // is exact in floating point.
-                    if (x == 0 && z == 0) SlopeAngle = Vector3.Angle(hit.normal, down);
+                    if (x == 0 && z == 0) SlopeAngle = Vector3.Angle(hit.normal, up);
                 }
             }
 
@@ -104,18 +102,16 @@ namespace Brarenia.ElvaRex.Common
         private void CheckObjectsAround()
         {
             Vector3 direction = Body.forward;
-            Vector3 origin = Body.transform.position;
+            Vector3 origin = Body.position;
 
             // The loop includes both 0 and 360, so with 45 it casts 9 rays and two of them share a
             // direction.
             for (float angle = 0; angle <= 360; angle += config.ObjectsAroundRaycastInterval)
             {
-                Vector3 rotatedDirection = direction;
-                rotatedDirection = Quaternion.AngleAxis(angle, Vector3.up) * rotatedDirection;
+                Vector3 rotatedDirection = Quaternion.AngleAxis(angle, Vector3.up) * direction;
 
                 // Layer 8 is left out of the mask, so nothing on that layer counts as an obstacle.
-                int layerMask = 1 << 8;
-                layerMask = ~layerMask;
+                int layerMask = ~(1 << 8);
 
                 if (!Physics.Raycast(origin, rotatedDirection, out RaycastHit hit,
                         config.ObjectAroundRaycastDistance, layerMask))
