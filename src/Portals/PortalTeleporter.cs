@@ -50,23 +50,23 @@ namespace Brarenia.ElvaRex.Portals
             if (!playerIsOverlapping || triedOnce) return;
 
             Transform originTransform = transform;
-            Quaternion incommingRotation = originTransform.rotation;
+            Quaternion incomingRotation = originTransform.rotation;
             Quaternion sendingRotation = receiver.rotation;
 
             // The yaw gap between the two portals turns the player's offset; for example a portal
             // at 0 and a receiver at 90 turn the offset by 90 degrees.
-            float yDiferences = sendingRotation.eulerAngles.y - incommingRotation.eulerAngles.y;
+            float yDifference = sendingRotation.eulerAngles.y - incomingRotation.eulerAngles.y;
             Vector3 relativePosition = player.position - originTransform.position;
-            relativePosition = Quaternion.Euler(0, yDiferences, 0) * relativePosition;
+            relativePosition = Quaternion.Euler(0, yDifference, 0) * relativePosition;
             Vector3 newPosition = receiver.position + relativePosition;
 
-            Vector3 inverseIncommingRotationEuler = incommingRotation.eulerAngles;
+            Vector3 incomingRotationEuler = incomingRotation.eulerAngles;
             Vector3 playerRotationEuler = player.rotation.eulerAngles;
 
             // Only yaw carries over; pitch and roll come from the receiver alone.
             Vector3 rotationDifferences = new()
             {
-                x = 0, y = playerRotationEuler.y - inverseIncommingRotationEuler.y, z = 0
+                x = 0, y = playerRotationEuler.y - incomingRotationEuler.y, z = 0
             };
 
             Vector3 newRotation = sendingRotation.eulerAngles + rotationDifferences;
