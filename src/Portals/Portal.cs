@@ -73,7 +73,7 @@ namespace Brarenia.ElvaRex.Portals
             {
                 // Activate runs only on the change from hidden to visible, not every frame the
                 // portal stays in view.
-                if (!(active)) Activate();
+                if (!active) Activate();
             }
             else if (active)
                 Deactivate();

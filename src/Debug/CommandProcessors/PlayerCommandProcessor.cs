@@ -43,12 +43,12 @@ namespace Brarenia.ElvaRex.Debug.CommandProcessors
 
                     // Parsing uses the current culture, so the decimal separator follows the
                     // system locale.
-                    if (!(float.TryParse(parameters[0], out position.x))) { WrongParams(command); return; }
-                    if (!(float.TryParse(parameters[1], out position.y))) { WrongParams(command); return; }
-                    if (!(float.TryParse(parameters[2], out position.z))) { WrongParams(command); return; }
-                    if (!(float.TryParse(parameters[3], out rotation.x))) { WrongParams(command); return; }
-                    if (!(float.TryParse(parameters[4], out rotation.y))) { WrongParams(command); return; }
-                    if (!(float.TryParse(parameters[5], out rotation.z))) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[0], out position.x)) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[1], out position.y)) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[2], out position.z)) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[3], out rotation.x)) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[4], out rotation.y)) { WrongParams(command); return; }
+                    if (!float.TryParse(parameters[5], out rotation.z)) { WrongParams(command); return; }
 
                     // The values are applied as local position and rotation through
                     // Player.Teleport.
